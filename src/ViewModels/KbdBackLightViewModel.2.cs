@@ -6,22 +6,11 @@ using static GardeVo.Model.KbdBackLightModel;
 
 namespace GardeVo.ViewModels
 {
-    public class KbdBackLightViewModel : INotifyPropertyChanged
+    public partial class KbdBackLightViewModel : INotifyPropertyChanged
     {
         private KbdBackLightModel kbdBackLightModelData;
         //usages: kbdbacklight driver
         private kbdBacklightHelper _kbdBacklightHelper = null;
-
-        private void RaisePropertyChanged(string property)
-        {
-            // Copying the handler keeps a concurrent unsubscribe from nulling it between the check
-            // and the call.
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (null != handler)
-            {
-                handler(this, new PropertyChangedEventArgs(property));
-            }
-        }
 
         public KbdBackLightModel KbdBackLightModelData
         {
@@ -65,8 +54,6 @@ namespace GardeVo.ViewModels
                 this.RaisePropertyChanged("Visibility");
             }
         }
-
-        public event PropertyChangedEventHandler PropertyChanged;
 
         public KbdBackLightViewModel()
         {

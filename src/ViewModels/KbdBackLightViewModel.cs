@@ -12,15 +12,8 @@ namespace GardeVo.ViewModels
     /// Holds the backlight state read from the device at construction. The window binds each radio
     /// button to KbdBackLightModelData.Status.
     /// </summary>
-    public class KbdBackLightViewModel : NotifyPropertyChanged
+    public partial class KbdBackLightViewModel : NotifyPropertyChanged
     {
-        public KbdBackLightModel  KbdBackLightModelData { get; set; }
-        public KbdBackLightViewModel()
-        {
-            KbdBackLightModelData = GetALLSettings();
-        }
-
-
         private KbdBackLightModel GetALLSettings()
         {
             KbdBackLightModel Setting = new KbdBackLightModel();
@@ -41,45 +34,6 @@ namespace GardeVo.ViewModels
             }
             GardeVo.Commons.LogHelper.WriteLog("Settings.Status: "+ Setting.Status);
             return Setting;
-        }
-
-        /// <summary>
-        /// Set keyboard backlight mode
-        /// </summary>
-        /// <param name="mode"></param>
-        public void SetKbdledMode(KbdBackLightModel.EnumKbdBackLightStatus mode)
-        {
-            // The driver result is only logged. Status is stored whatever the driver returns, and
-            // only an exception leaves it unchanged.
-            try
-            {
-                uint result;
-                switch(mode)
-                {
-                    case EnumKbdBackLightStatus.AUTO:
-                        result = WndHelper.SetKbdledMode((uint)tagKbdBackLightStatus.KB_BACKLIGHT_AUTO);
-                        LogHelper.WriteLog(string.Format("SetKbdledMode, KB_BACKLIGHT_AUTO; result:{0};", result));
-                        break;
-                    case EnumKbdBackLightStatus.OFF:
-                        result = WndHelper.SetKbdledMode((uint)tagKbdBackLightStatus.KB_BACKLIGHT_OFF);
-                        LogHelper.WriteLog(string.Format("SetKbdledMode, KB_BACKLIGHT_OFF; result:{0};", result));
-                        break;
-                    case EnumKbdBackLightStatus.LOW:
-                        result = WndHelper.SetKbdledMode((uint)tagKbdBackLightStatus.KB_BACKLIGHT_LOW);
-                        LogHelper.WriteLog(string.Format("SetKbdledMode, KB_BACKLIGHT_LOW; result:{0};", result));
-                        break;
-                    case EnumKbdBackLightStatus.HIGH:
-                        result = WndHelper.SetKbdledMode((uint)tagKbdBackLightStatus.KB_BACKLIGHT_HIGH);
-                        LogHelper.WriteLog(string.Format("SetKbdledMode, KB_BACKLIGHT_HIGH; result:{0};", result));
-                        break;
-                }
-                // The model now holds the requested mode, not a fresh read from the device.
-                this.KbdBackLightModelData.Status = mode;
-            }
-            catch (Exception ex)
-            {
-                GardeVo.Commons.LogHelper.WriteLog("SetKbdledMode  ex:" + ex.Message);
-            }
         }
 
         public KbdBackLightModel.EnumKbdBackLightStatus GetKbdLedStatus()
