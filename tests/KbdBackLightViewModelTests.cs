@@ -41,14 +41,16 @@ namespace GardeVo.Tests
         }
 
         [Fact]
-        public void LevelChangedOutsideIsFollowed()
+        public void LevelChangedOutsideIsFollowedAndReported()
         {
             WndHelper.SetKbdledMode((uint)BacklightLevelType.Auto);
             KbdBackLightViewModel viewModel = new KbdBackLightViewModel();
+            int linesBefore = Poll.PluginLines().Length;
 
             WndHelper.SetKbdledMode((uint)BacklightLevelType.Level_1);
 
             Assert.True(Poll.Until(() => viewModel.KbdBackLightModelData.Status == EnumKbdBackLightStatus.LOW));
+            Assert.True(Poll.PluginWrote("Report\tFB3642\tKbdBacklight\t1\tmode=LOW", linesBefore));
         }
 
         [Fact]
