@@ -45,8 +45,13 @@ namespace GardeVo
                 switch (msg)
                 {
                     case App.ShowWin:
-                        // Setting and then clearing Topmost raises the window above the others
-                        // without leaving it pinned on top.
+                        // A minimized window is restored and activated first. Setting and then
+                        // clearing Topmost raises it above the others without leaving it pinned on top.
+                        if (this.WindowState == WindowState.Minimized)
+                        {
+                            this.WindowState = WindowState.Normal;
+                        }
+                        this.Activate();
                         this.Topmost = true;
                         LogHelper.WriteLog("Show GardeVo");
                         this.Topmost = false;
