@@ -23,7 +23,7 @@ namespace GardeVo
             }
             catch (Exception ex)
             {
-                LogHelper.WriteLog(string.Format("nit error: {0}", ex.Message.ToString()));
+                LogHelper.WriteLog(string.Format("Init error: {0}", ex.Message));
                 return 0;
             }
         }
@@ -38,12 +38,12 @@ namespace GardeVo
                 {
                     // With pairCount 0 the plugin gets an empty pair by reference, because the
                     // signature always takes one; only category and event name carry data.
-                    ParamPair pPata = new ParamPair();
-                    DllImport.LM_TrackEvent(BigDataEvritraDriverMgrCategory.Business.ToString(), eventName, _dm, 1, 0, ref pPata);
+                    ParamPair pair = new ParamPair();
+                    DllImport.LM_TrackEvent(BigDataEvritraDriverMgrCategory.Business.ToString(), eventName, _dm, 1, 0, ref pair);
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.WriteLog(string.Format("clickEventError: {0}", ex.Message.ToString()));
+                    LogHelper.WriteLog(string.Format("clickEventError: {0}", ex.Message));
                 }
             }));
             thread.Start();
@@ -56,15 +56,15 @@ namespace GardeVo
             {
                 try
                 {
-                    ParamPair pPata = new ParamPair();
+                    ParamPair pair = new ParamPair();
                     // pairCount 1 tells the plugin to read exactly this one pair.
-                    pPata.Key = key;
-                    pPata.Value = value;
-                    DllImport.LM_TrackEvent(BigDataEvritraDriverMgrCategory.Show.ToString(), eventName, _dm, 1, 1, ref pPata);
+                    pair.Key = key;
+                    pair.Value = value;
+                    DllImport.LM_TrackEvent(BigDataEvritraDriverMgrCategory.Show.ToString(), eventName, _dm, 1, 1, ref pair);
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.WriteLog(string.Format("clickEventError: {0}", ex.Message.ToString()));
+                    LogHelper.WriteLog(string.Format("clickEventError: {0}", ex.Message));
                 }
             }));
             thread.Start();
@@ -77,12 +77,12 @@ namespace GardeVo
             {
                 try
                 {
-                    ParamPair pPata = new ParamPair();
-                    DllImport.LM_TrackEvent(BigDataEvritraDriverMgrCategory.Report.ToString(), eventName, _dm, 1, 0, ref pPata);
+                    ParamPair pair = new ParamPair();
+                    DllImport.LM_TrackEvent(BigDataEvritraDriverMgrCategory.Report.ToString(), eventName, _dm, 1, 0, ref pair);
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.WriteLog(string.Format("clickEventError: {0}", ex.Message.ToString()));
+                    LogHelper.WriteLog(string.Format("clickEventError: {0}", ex.Message));
                 }
             }));
             thread.Start();
@@ -95,14 +95,14 @@ namespace GardeVo
             {
                 try
                 {
-                    ParamPair pPata = new ParamPair();
-                    pPata.Key = key;
-                    pPata.Value = value;
-                    DllImport.LM_TrackEvent(BigDataEvritraDriverMgrCategory.Report.ToString(), eventName, _dm, 1, 1, ref pPata);
+                    ParamPair pair = new ParamPair();
+                    pair.Key = key;
+                    pair.Value = value;
+                    DllImport.LM_TrackEvent(BigDataEvritraDriverMgrCategory.Report.ToString(), eventName, _dm, 1, 1, ref pair);
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.WriteLog(string.Format("clickEventError: {0}", ex.Message.ToString()));
+                    LogHelper.WriteLog(string.Format("clickEventError: {0}", ex.Message));
                 }
             }));
             thread.Start();
@@ -115,12 +115,12 @@ namespace GardeVo
             {
                 try
                 {
-                    ParamPair pPata = new ParamPair();
-                    DllImport.LM_TrackEvent(BigDataEvritraDriverMgrCategory.Click.ToString(), eventName, _dm, 1, 0, ref pPata);
+                    ParamPair pair = new ParamPair();
+                    DllImport.LM_TrackEvent(BigDataEvritraDriverMgrCategory.Click.ToString(), eventName, _dm, 1, 0, ref pair);
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.WriteLog(string.Format("clickEventError: {0}", ex.Message.ToString()));
+                    LogHelper.WriteLog(string.Format("clickEventError: {0}", ex.Message));
                 }
             }));
             thread.Start();
@@ -133,14 +133,14 @@ namespace GardeVo
             {
                 try
                 {
-                    ParamPair pPata = new ParamPair();
-                    pPata.Key = key;
-                    pPata.Value = value;
-                    DllImport.LM_TrackEvent(BigDataEvritraDriverMgrCategory.Click.ToString(), eventName, _dm, 1, 1, ref pPata);
+                    ParamPair pair = new ParamPair();
+                    pair.Key = key;
+                    pair.Value = value;
+                    DllImport.LM_TrackEvent(BigDataEvritraDriverMgrCategory.Click.ToString(), eventName, _dm, 1, 1, ref pair);
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.WriteLog(string.Format("clickEventError: {0}", ex.Message.ToString()));
+                    LogHelper.WriteLog(string.Format("clickEventError: {0}", ex.Message));
                 }
             }));
             thread.Start();
@@ -158,16 +158,16 @@ namespace GardeVo
                 {
                     // The elements are filled in place, which relies on ParamPair being a value
                     // type; a reference type would leave them null.
-                    ParamPair[] pPata = new ParamPair[2];
-                    pPata[0].Key = key;
-                    pPata[0].Value = value;
-                    pPata[1].Key = key2;
-                    pPata[1].Value = value2;
-                    DllImport.LM_TrackEvent(BigDataEvritraDriverMgrCategory.Click.ToString(), eventName, _dm, 1, 2, pPata);
+                    ParamPair[] pairs = new ParamPair[2];
+                    pairs[0].Key = key;
+                    pairs[0].Value = value;
+                    pairs[1].Key = key2;
+                    pairs[1].Value = value2;
+                    DllImport.LM_TrackEvent(BigDataEvritraDriverMgrCategory.Click.ToString(), eventName, _dm, 1, 2, pairs);
                 }
                 catch (Exception ex)
                 {
-                    LogHelper.WriteLog(string.Format("clickEventError: {0}", ex.Message.ToString()));
+                    LogHelper.WriteLog(string.Format("clickEventError: {0}", ex.Message));
                 }
             }));
             thread.Start();
