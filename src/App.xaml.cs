@@ -73,8 +73,7 @@ namespace GardeVo
             {
                 // The message is sent synchronously, so this waits until the running window's hook
                 // has handled it.
-                IntPtr res = WndHelper.SendMessage((int)winHandle, type, IntPtr.Zero, IntPtr.Zero);
-                Int64 resInt64 = res.ToInt64();
+                WndHelper.SendMessage((int)winHandle, type, IntPtr.Zero, IntPtr.Zero);
             }
             // This process always shuts down after forwarding, whether or not a window was found.
             Application.Current.Shutdown();
@@ -121,11 +120,11 @@ namespace GardeVo
             {
                 return winHandle;
             }
-            Process[] m_Proc;
-            m_Proc = Process.GetProcessesByName("GardeVo");
-            if (m_Proc != null && m_Proc.Count() > 0)
+            Process[] processes;
+            processes = Process.GetProcessesByName("GardeVo");
+            if (processes != null && processes.Count() > 0)
             {
-                Process proc = m_Proc.FirstOrDefault(s => s.MainWindowHandle != IntPtr.Zero);
+                Process proc = processes.FirstOrDefault(s => s.MainWindowHandle != IntPtr.Zero);
                 if (proc != null)
                 {
                     return proc.MainWindowHandle;
