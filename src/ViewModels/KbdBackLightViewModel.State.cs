@@ -82,7 +82,7 @@ namespace GardeVo.ViewModels
             // unavailable.
             Visibility = !value;
             Opacity = value ? 1.0 : 0.5;
-            LogHelper.WriteLog(String.Format($"GardeVo FunEnable is {value.ToString()}"));
+            LogHelper.WriteLog($"GardeVo FunEnable is {value}");
         }
             
        

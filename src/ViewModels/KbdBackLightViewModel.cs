@@ -43,7 +43,7 @@ namespace GardeVo.ViewModels
             {
                 // The return code is ignored; pStatus starts at 0 and is mapped as the call leaves
                 // it.
-                uint result = WndHelper.GetKbdledMode(ref pStatus);
+                WndHelper.GetKbdledMode(ref pStatus);
                 switch(pStatus)
                 {
                     case (uint)tagKbdBackLightStatus.KB_BACKLIGHT_AUTO:
